@@ -34,6 +34,7 @@ public class InAppPurchaseScript : MonoBehaviour {
 
     void Start()
     {
+        TotalCoinText.text = string.Empty + GameData.gData.TotalCoin;
         // request our product data from the store
         IAP.requestProductData(iosIds, androidIds, productList =>
         {

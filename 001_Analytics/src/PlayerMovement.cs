@@ -427,6 +427,7 @@ public class PlayerMovement : MonoBehaviour {
         }
 
         if (other.tag == "COIN") {
+			GameData.gData.GameCoin++;
 			if(GameData.gData.Sound)
             	StarCollectFx.Play();
 
