@@ -28,9 +28,10 @@ namespace UnityEngine
 
 		public static void Load(string sceneName)
 		{
+			Action builder = builders[sceneName];
 			foreach (GameObject gobj in objects.ToArray())
 				Remove(gobj);
-			builders[sceneName]();
+			builder();
 			WakeAll();
 		}
 
