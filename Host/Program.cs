@@ -5,6 +5,7 @@ using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.UI;
 
 public static class Program
@@ -68,6 +69,9 @@ public static class Program
 				break;
 			case "net":
 				Application.internetReachability = networks[word[1]];
+				break;
+			case "ad":
+				Advertisement.result = (ShowResult)Enum.Parse(typeof(ShowResult), word[1], true);
 				break;
 			case "send":
 				Send(Find(word[1]), word[2], word.Length > 3 ? word[3] : null);

@@ -50,12 +50,17 @@ public class GamePlayJobs : Play
 		Assert.True(Active("ShieldFx"));
 		Assert.True(Playing("ShieldSound"));
 		Assert.Equal("0", Text("ShieldCount"));
-		Run("collide enter Block", "wait 0.02");
+		Run("collide enter Block", "trigger enter Block", "wait 0.02");
 		Assert.True(Trigger("Block"));
 		Assert.False(Active("RespawnDisplay"));
 		Run("wait 10");
 		Assert.False(Active("ShieldFx"));
 		Assert.Null(Find("ShieldPickup"));
+		Data.TotalCoin = 500;
+		Run("trigger enter Block", "wait 0.02");
+		Assert.True(Data.isGameOver);
+		Run("send RespawnDisplay RespawnWithCoins");
+		Assert.False(Data.isGameOver);
 	}
 
 	[Fact]
@@ -109,13 +114,25 @@ public class GamePlayJobs : Play
 	}
 
 	[Fact]
+	public void RunnerPushedOffTheScreenCanRespawn()
+	{
+		Data.TotalCoin = 500;
+		Run("collide enter Edge", "wait 0.02");
+		Assert.True(Data.isGameOver);
+		Run("send RespawnDisplay RespawnWithCoins");
+		Assert.False(Data.isGameOver);
+	}
+
+	[Fact]
 	public void VideoRespawnPlaysAnAdOnline()
 	{
 		Run("trigger enter DeadZone", "wait 0.02", "net none", "send RespawnDisplay WatchVideo");
 		Assert.True(Active("NoNetwork"));
 		Assert.True(Active("RespawnDisplay"));
-		Run("net lan", "send RespawnDisplay WatchVideo");
+		Run("net lan", "ad skipped", "send RespawnDisplay WatchVideo");
 		Assert.Equal(1, Printed("Unity Ads: video played"));
+		Assert.True(Active("RespawnDisplay"));
+		Run("ad finished", "send RespawnDisplay WatchVideo");
 		Assert.False(Active("RespawnDisplay"));
 		Assert.NotNull(Find("ForestStart(Clone)"));
 	}
@@ -152,12 +169,22 @@ public class GamePlayJobs : Play
 		Data.BestDistance = 100000;
 		Run("collide enter Block", "wait 5.3");
 		Assert.Equal("100000", Text("BestDistanceText"));
-		Run("send FailDisplay WatchVideoforCoins");
+		Run("ad skipped", "send FailDisplay WatchVideoforCoins");
+		Assert.Equal(0, Data.TotalCoin);
+		Run("ad finished", "send FailDisplay WatchVideoforCoins");
 		Assert.Equal(50, Data.TotalCoin);
 		Assert.Equal("50", Text("TotalCoinText"));
 		Run("net none", "send FailDisplay WatchVideoforCoins");
 		Assert.True(Active("NoNetwork"));
 		Assert.Equal(50, Data.TotalCoin);
+	}
+
+	[Fact]
+	public void ARewardedVideoAfterLeavingTheSceneIsPaidOnce()
+	{
+		Run("collide enter Block", "wait 5.3", "load MainMenu", "load MainMenu", "wait 0.02", "send Store WatchVideo");
+		Assert.Equal(50, Data.TotalCoin);
+		Assert.False(Data.RespawnPlayer);
 	}
 
 	[Fact]

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Reflection;
-using ChartboostSDK;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -9,8 +8,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// Each test starts fresh: no saved PlayerPrefs, a new GameData, no handlers of earlier scenes on
-/// Chartboost's event, the network up, and its scene loaded anew through the host's commands.
+/// Each test starts fresh: no saved PlayerPrefs, a new GameData, the network up, videos watched to
+/// the end, and its scene loaded anew through the host's commands.
 /// </summary>
 public abstract class Play
 {
@@ -20,11 +19,10 @@ public abstract class Play
 	{
 		File.Delete("PlayerPrefs.txt");
 		NewGameData();
-		typeof(Chartboost).GetField("didCompleteRewardedVideo", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
 		Time.timeScale = 1;
 		Console.SetOut(output);
 		Program.Register();
-		Run("net lan", "load " + scene, "wait 0.02");
+		Run("net lan", "ad finished", "load " + scene, "wait 0.02");
 	}
 
 	/// <summary>

@@ -116,9 +116,18 @@ public class FailMenuScript : MonoBehaviour {
 		{
 			yield return null; 
 		}
-		Advertisement.Show();
-		GameData.gData.TotalCoin = GameData.gData.TotalCoin + 50;
-		TotalCoinText.text = String.Empty + GameData.gData.TotalCoin;
-		Debug.Log ("Awarded 50 star.");
+		// Coins are paid only for a video watched to the end.
+		Advertisement.Show(new ShowOptions { resultCallback = result => {
+			if (result != ShowResult.Finished)
+				return;
+			GameData.gData.TotalCoin = GameData.gData.TotalCoin + 50;
+			TotalCoinText.text = String.Empty + GameData.gData.TotalCoin;
+			Debug.Log ("Awarded 50 star.");
+		}});
+	}
+
+	void OnDestroy()
+	{
+		Chartboost.didCompleteRewardedVideo -= didCompleteRewardedVideo;
 	}
 }

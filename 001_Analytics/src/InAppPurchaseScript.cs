@@ -249,6 +249,11 @@ public class InAppPurchaseScript : MonoBehaviour {
 
     }
 
+    void OnDestroy()
+    {
+        Chartboost.didCompleteRewardedVideo -= didCompleteRewardedVideo;
+    }
+
     void didCompleteRewardedVideo(CBLocation location, int reward) {
         GameData.gData.TotalCoin += 50;
         TotalCoinText.text = string.Empty + GameData.gData.TotalCoin;

@@ -206,7 +206,8 @@ public class PlayerMovement : MonoBehaviour {
 
             Rd.velocity = PlayerVelocity;
         }
-        Mathf.Clamp(Rd.velocity.x, 9, 12);
+        if (Alive && !isGateTouch)
+            Rd.velocity = new Vector2(Mathf.Clamp(Rd.velocity.x, 9, 12), Rd.velocity.y);
 
       
         int distance = (int)(GetComponent<Transform>().position.x / 5);
@@ -276,6 +277,7 @@ public class PlayerMovement : MonoBehaviour {
             Alive = false;
 
             Rd.velocity = PlayerVelocity;
+            deathStyle = DEATHSTYLE.SCREENOUT;
 
 			if(GameData.gData.Sound)
            		HitFallFx.Play ();
@@ -434,9 +436,10 @@ public class PlayerMovement : MonoBehaviour {
         }
             
 
-        if (other.tag == "BLOCK")
+        if (other.tag == "BLOCK" && !isShield)
         {
             Alive = false;
+            deathStyle = DEATHSTYLE.HIT;
         }
 
         if (other.tag == "MainCamera" || other.tag == "DEADZONE")

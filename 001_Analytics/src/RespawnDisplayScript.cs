@@ -120,12 +120,21 @@ public class RespawnDisplayScript : MonoBehaviour
 		{
 			yield return null; 
 		}
-		Advertisement.Show();
-		GameData.gData.RespawnPlayer = true;
-		GameData.gData.GameCoin = 0;
-		GameData.gData.SaveGameStoreProperties ();
-		PlayerScript.PlayerRespawn();
-		Debug.Log ("Player respawn");
+		// Only a video watched to the end respawns the player.
+		Advertisement.Show(new ShowOptions { resultCallback = result => {
+			if (result != ShowResult.Finished)
+				return;
+			GameData.gData.RespawnPlayer = true;
+			GameData.gData.GameCoin = 0;
+			GameData.gData.SaveGameStoreProperties ();
+			PlayerScript.PlayerRespawn();
+			Debug.Log ("Player respawn");
+		}});
+	}
+
+	void OnDestroy()
+	{
+		Chartboost.didCompleteRewardedVideo -= didCompleteRewardedVideo;
 	}
 
 	public void RespawnWithCoins()
