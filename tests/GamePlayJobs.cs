@@ -56,11 +56,6 @@ public class GamePlayJobs : Play
 		Run("wait 10");
 		Assert.False(Active("ShieldFx"));
 		Assert.Null(Find("ShieldPickup"));
-		Data.TotalCoin = 500;
-		Run("trigger enter Block", "wait 0.02");
-		Assert.True(Data.isGameOver);
-		Run("send RespawnDisplay RespawnWithCoins");
-		Assert.False(Data.isGameOver);
 	}
 
 	[Fact]
@@ -114,13 +109,16 @@ public class GamePlayJobs : Play
 	}
 
 	[Fact]
-	public void RunnerPushedOffTheScreenCanRespawn()
+	public void RunnerPushedOffTheScreenOrIntoAPassedBlockCanRespawn()
 	{
-		Data.TotalCoin = 500;
-		Run("collide enter Edge", "wait 0.02");
-		Assert.True(Data.isGameOver);
-		Run("send RespawnDisplay RespawnWithCoins");
-		Assert.False(Data.isGameOver);
+		foreach (string death in new[] { "collide enter Edge", "trigger enter Block" })
+		{
+			Data.TotalCoin = 500;
+			Run(death, "wait 0.02");
+			Assert.True(Data.isGameOver);
+			Run("send RespawnDisplay RespawnWithCoins");
+			Assert.False(Data.isGameOver);
+		}
 	}
 
 	[Fact]
