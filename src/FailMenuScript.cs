@@ -53,10 +53,8 @@ public class FailMenuScript : MonoBehaviour {
 		{
 			GameData.gData.BestDistance = GameData.gData.GameDistance;
 		}
-		string DisDetail=String.Empty+GameData.gData.GameDistance;
-		MonoSingleton<Flurry>.Instance.LogEvent("DistanceEvent", new Dictionary<string,string>(){{"Distance",DisDetail}});
-		string CoinDetail=String.Empty+GameData.gData.GameCoin;
-		MonoSingleton<Flurry>.Instance.LogEvent("CoinEvent", new Dictionary<string,string>(){{"Coin",CoinDetail}});
+		MonoSingleton<Flurry>.Instance.LogEvent("DistanceEvent", new Dictionary<string,string>(){{"Distance",String.Empty+GameData.gData.GameDistance}});
+		MonoSingleton<Flurry>.Instance.LogEvent("CoinEvent", new Dictionary<string,string>(){{"Coin",String.Empty+GameData.gData.GameCoin}});
 		
 		// The save comes after the best-distance update, so a new record is stored.
 		GameData.gData.SaveGameStoreProperties ();

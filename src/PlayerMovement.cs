@@ -364,15 +364,15 @@ public class PlayerMovement : MonoBehaviour {
 
         if (coll.gameObject.tag == "PASSABLE_R" && GatePass == PASSABLE.RED)
         {
-            coll.gameObject.gameObject.GetComponent<CircleCollider2D>().isTrigger = true;
+            coll.gameObject.GetComponent<CircleCollider2D>().isTrigger = true;
         }
         else if (coll.gameObject.tag == "PASSABLE_G" && GatePass == PASSABLE.GREEN)
         {
-            coll.gameObject.gameObject.GetComponent<CircleCollider2D>().isTrigger = true;
+            coll.gameObject.GetComponent<CircleCollider2D>().isTrigger = true;
         }
         else if (coll.gameObject.tag == "PASSABLE_B" && GatePass == PASSABLE.BLUE)
         {
-            coll.gameObject.gameObject.GetComponent<CircleCollider2D>().isTrigger = true;
+            coll.gameObject.GetComponent<CircleCollider2D>().isTrigger = true;
         }
 
     }
