@@ -201,7 +201,7 @@ public class PlayerMovement : MonoBehaviour {
             }
         }
 
-        if (Rd.velocity.x < 10 && Alive && !isGateTouch)
+        if (Rd.velocity.x < PlayerVelocity.x && Alive && !isGateTouch)
         {
 
             Rd.velocity = PlayerVelocity;
